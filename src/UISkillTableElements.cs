@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// This type has no members. ExecuteInEditMode makes it run in the editor as well as in play mode.
+/// </summary>
+[ExecuteInEditMode]
+public class UISkillTableElements : MonoBehaviour
+{
+
+}
