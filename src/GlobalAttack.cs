@@ -57,14 +57,14 @@ public class GlobalAttack : MonoBehaviour
                     msg += "do you want to fallbak from this country and  attack [FFFF33]" + country.countryName + "[-]?";
                     PopupPanelsController.instance.ShowConformPanel(msg, delegate
                     {
-                        DocumentObject.instance.EnterGlobalAttackMode(country);
+                        SensesController.instance.EnterGlobalAttackMode(country);
                     }, onCancel);
                     return;
                 }
             }
             else
             {
-                DocumentObject.instance.EnterGlobalAttackMode(country);
+                SensesController.instance.EnterGlobalAttackMode(country);
             }
         }
     }

@@ -47,6 +47,23 @@ public class PopupPanelsController : MonoBehaviour
     {
         // Kept across scene loads, so the cached instance and the reused progress panel persist.
         DontDestroyOnLoad(this.gameObject);
+        Messenger.AddListener<string>("ShowAlertPanle", ShowAlertPanle);
+    }
+
+    void OnDestroy()
+    {
+        try
+        {
+            Messenger.RemoveListener<string>("ShowAlertPanle", ShowAlertPanle);
+        }
+        catch
+        {
+        }
+    }
+
+    void ShowAlertPanle(string msg)
+    {
+        ShowAlert(msg, null);
     }
 
     void OnApplicationQuit()

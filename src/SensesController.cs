@@ -79,6 +79,7 @@ public class SensesController : MonoBehaviour {
 	}
 	public void ClickButton(ButtonsDefinition button){
 		switch (button) {
+			case ButtonsDefinition.GlobalAttackBackButton:
 			case ButtonsDefinition.PlayButton://玩家点击单机游戏按钮
 				// Entering play empties the back stack, so Back from a screen opened during play
 				// returns only to the game.

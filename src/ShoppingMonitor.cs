@@ -16,7 +16,7 @@ public class ShoppingMonitor : MonoBehaviour{
 
 	void Awake() {
 
-		if (DocumentObject.instance.document.ad) {
+		if (!DocumentObject.instance.document.ad) {
 			Destroy(gameObject);
 			return;
 		}

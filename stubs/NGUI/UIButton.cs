@@ -1,0 +1,7 @@
+// Stand-in for NGUI's UIButton: a disabled button gets no click (see UICamera.Notify).
+using UnityEngine;
+
+public class UIButton : MonoBehaviour
+{
+    public bool isEnabled = true;
+}
