@@ -8,34 +8,34 @@ using UnityEngine;
 /// </summary>
 public static class Program
 {
-	public static void Main(string[] args)
-	{
-		Host.dataPath = Path.Combine(AppContext.BaseDirectory, "data");
-		for (int i = 0; i < args.Length; i++)
-		{
-			if (args[i] == "--data" && i + 1 < args.Length) Host.dataPath = Path.GetFullPath(args[++i]);
-			else if (args[i] == "--offline") Host.reachability = NetworkReachability.NotReachable;
-			else
-			{
-				Console.WriteLine("Options: [--data DIR] [--offline]");
-				return;
-			}
-		}
-		Directory.CreateDirectory(Host.dataPath);
-		TimeServer.Start();
-		Scenes.Install();
-		Host.Boot();
-		Host.Frame();
-		Player.AwaitInternetTime();
-		for (int i = 0; i < 250 && Application.loadedLevelName != "MainMenu"; i++) Host.Frame();
-		Host.Run(0.5f);
-		Console.WriteLine("Ready in " + Application.loadedLevelName + ". " + Player.Usage);
-		string line;
-		while (!Host.quitRequested && (line = Console.ReadLine()) != null)
-		{
-			Console.WriteLine("> " + line);
-			Player.Do(line);
-		}
-		Host.SendToAll("OnApplicationQuit");
-	}
+    public static void Main(string[] args)
+    {
+        Host.dataPath = Path.Combine(AppContext.BaseDirectory, "data");
+        for (int i = 0; i < args.Length; i++)
+        {
+            if (args[i] == "--data" && i + 1 < args.Length) Host.dataPath = Path.GetFullPath(args[++i]);
+            else if (args[i] == "--offline") Host.reachability = NetworkReachability.NotReachable;
+            else
+            {
+                Console.WriteLine("Options: [--data DIR] [--offline]");
+                return;
+            }
+        }
+        Directory.CreateDirectory(Host.dataPath);
+        TimeServer.Start();
+        Scenes.Install();
+        Host.Boot();
+        Host.Frame();
+        Player.AwaitInternetTime();
+        for (int i = 0; i < 250 && Application.loadedLevelName != "MainMenu"; i++) Host.Frame();
+        Host.Run(0.5f);
+        Console.WriteLine("Ready in " + Application.loadedLevelName + ". " + Player.Usage);
+        string line;
+        while (!Host.quitRequested && (line = Console.ReadLine()) != null)
+        {
+            Console.WriteLine("> " + line);
+            Player.Do(line);
+        }
+        Host.SendToAll("OnApplicationQuit");
+    }
 }
