@@ -12,7 +12,7 @@ public static class Scenes
     // Scenes built so far: Player tells a scene change by it.
     public static int loads;
 
-    // Country, HP, minutes, coins to enter, EXP; the serial number is the row.
+    // Country, HP, minutes, coins to enter, EXP; the serial number is the row, from 1.
     static readonly string[] countries = { "Iceland 30 2 10 120", "Canada 60 15 50 150", "Brazil 100 30 100 200", "Egypt 150 45 200 250", "India 250 60 400 300", "Russia 400 90 800 400" };
     // The store's products 001..009: title before the app name, price.
     static readonly string[] products = { "Remove Ads|$1.99", "Double Coins|$2.99", "1,000 Coins|$0.99", "2,500 Coins|$1.99", "6,000 Coins|$4.99", "15,000 Coins|$9.99", "40,000 Coins|$19.99", "100,000 Coins|$49.99", "250,000 Coins|$99.99" };
@@ -254,7 +254,7 @@ public static class Scenes
             string[] c = countries[i].Split(' ');
             GlobalAttack ga = Add<GlobalAttack>(c[0], panel.countries.transform);
             ga.transform.localPosition = new Vector3(100 * i, 40 * i, 0);
-            ga.country = new GlobalAttackModel { countryName = c[0], serialNumber = i, hpTotal = int.Parse(c[1]), timeTotal = int.Parse(c[2]), enterCoins = int.Parse(c[3]), baseAwardExp = int.Parse(c[4]), baseAwardCoins = 2 * int.Parse(c[3]) };
+            ga.country = new GlobalAttackModel { countryName = c[0], serialNumber = i + 1, hpTotal = int.Parse(c[1]), timeTotal = int.Parse(c[2]), enterCoins = int.Parse(c[3]), baseAwardExp = int.Parse(c[4]), baseAwardCoins = 2 * int.Parse(c[3]) };
             ga.dot = Make("Dot", ga.transform, typeof(UISprite), typeof(TweenAlpha));
             ga.dot.SetActive(false);
             Add<UILabel>(c[0] + "Label", ga.transform, typeof(UIButton), typeof(GlobalAttackCountryLabel)).text = c[0];

@@ -479,7 +479,6 @@ public class GameController : MonoBehaviour
                 if (DocumentObject.instance.document.country.hpLeft <= 0)
                 {
                     DocumentObject.instance.document.country.hpLeft = 0;
-                    DocumentObject.instance.document.country.timeLeft -= DocumentObject.instance.document.country.spentTime / 60f;
                     Time.timeScale = 0;
                     isPasule = true;
                     PopupPanelsController.instance.ShowGlobalAttackResultPanel();
