@@ -10,7 +10,6 @@ namespace UnityEngine
         public static Vector2 zero { get { return new Vector2(0, 0); } }
         public static Vector2 one { get { return new Vector2(1, 1); } }
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
-        public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
         public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
         public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
@@ -38,7 +37,6 @@ namespace UnityEngine
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
         public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
         public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 
         /// <summary>A critically damped spring toward target, the usual game formula.</summary>
         public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime)
@@ -159,11 +157,8 @@ namespace UnityEngine
         public static float Abs(float v) { return Math.Abs(v); }
         public static int Abs(int v) { return Math.Abs(v); }
         public static int RoundToInt(float v) { return (int)Math.Round(v, MidpointRounding.ToEven); }
-        public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
         public static float Sin(float v) { return (float)Math.Sin(v); }
         public static float Cos(float v) { return (float)Math.Cos(v); }
-        public static float Sqrt(float v) { return (float)Math.Sqrt(v); }
-        public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static float Min(float a, float b) { return Math.Min(a, b); }
         public static float Max(float a, float b) { return Math.Max(a, b); }
     }
@@ -171,12 +166,10 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random rng = new System.Random();
-        public static int seed { set { rng = new System.Random(value); } }
         /// <summary>max excluded; min is returned when max is not above min.</summary>
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
         /// <summary>Both ends included.</summary>
         public static float Range(float min, float max) { return min + (max - min) * (rng.Next(0, 16777217) / 16777216f); }
-        public static float value { get { return Range(0f, 1f); } }
     }
 
     public struct Ray

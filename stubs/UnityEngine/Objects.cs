@@ -145,7 +145,6 @@ namespace UnityEngine
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
     }
 
     public class Component : Object
@@ -168,7 +167,6 @@ namespace UnityEngine
         public Renderer renderer { get { return owner.renderer; } }
         public Rigidbody rigidbody { get { return owner.rigidbody; } }
         public Collider collider { get { return owner.collider; } }
-        public Camera camera { get { return owner.camera; } }
     }
 
     public class Behaviour : Component
@@ -194,9 +192,7 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time, -1); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Host.invokes.RemoveAll(i => i.owner == this); }
         public void CancelInvoke(string methodName) { Host.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-        public bool IsInvoking(string methodName) { return Host.invokes.Exists(i => i.owner == this && i.method == methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine, null); }
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
@@ -206,7 +202,6 @@ namespace UnityEngine
             return routine == null ? null : Host.StartCoroutine(this, routine, methodName);
         }
         public void StopCoroutine(string methodName) { Host.coroutines.RemoveAll(c => c.owner == this && c.name == methodName); }
-        public void StopAllCoroutines() { Host.coroutines.RemoveAll(c => c.owner == this); }
     }
 
     public class Transform : Component, IEnumerable

@@ -45,7 +45,6 @@ namespace UnityEngine
     public static class Application
     {
         public static string loadedLevelName { get { return Host.loadedLevelName; } }
-        public static int loadedLevel { get { return Host.loadedLevel; } }
         public static bool isLoadingLevel { get { return Host.pendingLoad != null || Host.asyncLoads.Count > 0; } }
         public static NetworkReachability internetReachability { get { return Host.reachability; } }
         public static string persistentDataPath { get { return Host.dataPath; } }
@@ -83,14 +82,12 @@ namespace UnityEngine
     public sealed class Gyroscope
     {
         public Quaternion attitude { get { return Host.gyroAttitude; } }
-        public bool enabled { get; set; }
     }
 
     public static class Input
     {
         public static Touch[] touches { get { return (Touch[])Host.touches.Clone(); } }
         public static int touchCount { get { return Host.touches.Length; } }
-        public static Touch GetTouch(int index) { return Host.touches[index]; }
         public static readonly Gyroscope gyro = new Gyroscope();
     }
 
@@ -133,7 +130,4 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HideInInspector : Attribute { }
 }
