@@ -45,7 +45,7 @@ public static class Scenes
         }
     }
 
-    static GameObject Make(string name, Transform parent, params Type[] components)
+    public static GameObject Make(string name, Transform parent, params Type[] components)
     {
         GameObject go = new GameObject(name);
         if (parent != null) go.transform.parent = parent;

@@ -9,13 +9,7 @@ public class OneSceneTests : GameTest
     static readonly string[] panels = { "mainPanel", "bankPanel", "collectionPanel", "storePanle", "commonPanel", "gameingUIPanel", "globalAttackGameUIPanel", "pasulePanel", "globalAttackPanel", "processingPanel", "alertPanle", "conformPanel", "globalAttackConformPanel", "collectionDetailPanle", "globalAttackResultPanel", "battlefieldReportPanel" };
     UISwitcher ui;
 
-    static GameObject Make(string name, Transform parent, params Type[] components)
-    {
-        GameObject go = new GameObject(name);
-        if (parent != null) go.transform.parent = parent;
-        foreach (Type t in components) go.AddComponent(t);
-        return go;
-    }
+    static GameObject Make(string name, Transform parent, params Type[] components) { return Scenes.Make(name, parent, components); }
 
     static UILabel Label(GameObject parent) { return Make("Label", parent.transform, typeof(UILabel)).GetComponent<UILabel>(); }
 
