@@ -24,10 +24,7 @@ public static class Program
         Directory.CreateDirectory(Host.dataPath);
         TimeServer.Start();
         Scenes.Install();
-        Host.Boot();
-        Host.Frame();
-        Player.AwaitInternetTime();
-        for (int i = 0; i < 250 && Application.loadedLevelName != "MainMenu"; i++) Host.Frame();
+        Boot();
         Host.Run(0.5f);
         Console.WriteLine("Ready in " + Application.loadedLevelName + ". " + Player.Usage);
         string line;
@@ -37,5 +34,14 @@ public static class Program
             Player.Do(line);
         }
         Host.SendToAll("OnApplicationQuit");
+    }
+
+    /// <summary>Boots the build list and runs frames until MainMenu, letting the internet time answer on the way.</summary>
+    public static void Boot()
+    {
+        Host.Boot();
+        Host.Frame();
+        Player.AwaitInternetTime();
+        for (int i = 0; i < 250 && Application.loadedLevelName != "MainMenu"; i++) Host.Frame();
     }
 }

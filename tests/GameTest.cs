@@ -43,10 +43,7 @@ public abstract class GameTest : IDisposable
     /// <summary>Boots to MainMenu; with a scene, goes on there through the router, after setup changed the document.</summary>
     protected void Start(string button = null, Action<Document> setup = null)
     {
-        Host.Boot();
-        Host.Frame();
-        Player.AwaitInternetTime();
-        for (int i = 0; i < 250 && Application.loadedLevelName != "MainMenu"; i++) Host.Frame();
+        Program.Boot();
         Assert.Equal("MainMenu", Application.loadedLevelName);
         if (setup != null) setup(Doc);
         if (button != null) Do("button " + button);
