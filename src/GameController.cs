@@ -570,7 +570,12 @@ public class GameController : MonoBehaviour
     {
         //获取集集成就
         //掉落集成就物件
-        int randomNum = UnityEngine.Random.Range(0, ((currentLevelCanDropCollections.Count - 1) / 2)) + UnityEngine.Random.Range(0, (currentLevelCanDropCollections.Count + 1) / 2);
+        if (currentLevelCanDropCollections.Count == 0)
+        {
+            return;
+        }
+        // The sum of two draws; their highest values add up to the last index.
+        int randomNum = UnityEngine.Random.Range(0, ((currentLevelCanDropCollections.Count + 2) / 2)) + UnityEngine.Random.Range(0, (currentLevelCanDropCollections.Count + 1) / 2);
 
         float startXPosition = UnityEngine.Random.Range(specialCoinAreaXStart, specialCoinAreaXEnd);
         //z axis

@@ -92,7 +92,7 @@ public class GlobalAttackPanel : MonoBehaviour {
     {
         int tempSerialNum = DocumentObject.instance.document.countrySerialNumber;
         // In attack mode this focuses the country under attack, otherwise the one matching the
-        // current serial number. With no match Find returns null.
+        // current serial number. With no match (the last country has fallen) nothing moves.
         GlobalAttack ga = gaList.Find(o => 
         {
             if(DocumentObject.instance.document.isInGlobalAttackMode){ 
@@ -101,7 +101,10 @@ public class GlobalAttackPanel : MonoBehaviour {
                 return o.country.serialNumber == tempSerialNum;
             }});
 
-        ga.FocusAnimation(delay);
+        if (ga != null)
+        {
+            ga.FocusAnimation(delay);
+        }
     }
 
     void AfterPanelShows(){

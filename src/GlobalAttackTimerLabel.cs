@@ -26,9 +26,19 @@ public class GlobalAttackTimerLabel : MonoBehaviour {
         while (true)
         {
 			yield return new WaitForSeconds(1);
+            // The country may have been cleared during the wait, e.g. by a defeat.
+            if (DocumentObject.instance.document.country == null)
+            {
+                break;
+            }
             DocumentObject.instance.document.country.spentTime++;
             label.text = FormatTime(DocumentObject.instance.document.country.spentTime);
         }
+    }
+
+    void OnDisable()
+    {
+        StopCoroutine("Timer");
     }
 
     /// <summary>

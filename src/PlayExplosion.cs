@@ -25,6 +25,12 @@ public class PlayExplosion : MonoBehaviour
         }
     }
 
+    void OnDisable()
+    {
+        // Invokes outlive a disable, so the schedule is dropped here and set again on enable.
+        CancelInvoke("InstalateExplosionPrefab");
+    }
+
     void InstalateExplosionPrefab()
     {
         GameObject go = (GameObject)Instantiate(explosionPrefab);

@@ -158,9 +158,13 @@ public class PushAndShake : MonoBehaviour
         {
             PusherComplete();
         }
-        // Infinite looping is restored and the main tween replays from its start.
-        tweener.loops = -1;
-        tweener.Restart();
+        else
+        {
+            // With the queue drained, infinite looping is restored and the main tween replays from
+            // its start.
+            tweener.loops = -1;
+            tweener.Restart();
+        }
     }
 
     public void ArmyAttack()

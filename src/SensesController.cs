@@ -200,15 +200,19 @@ public class SensesController : MonoBehaviour {
 			var myHttpWebRequest=WebRequest.CreateDefault(new Uri(url)) as HttpWebRequest;
 			myHttpWebRequest.Method="HEAD";    
 			myHttpWebRequest.Timeout = 10000;
-			var response=(HttpWebResponse)myHttpWebRequest.GetResponse();
-			if (response.StatusCode == HttpStatusCode.OK) {//相应正常返回200
-				// Only the first OK response is kept; later threads see internetTime already set.
-				if(this.internetTime==null){
-					this.internetTime = Rfc822DateTime.Parse (response.Headers.Get ("Date")).ToUniversalTime ();
-					// Local UTC is taken right after the server time so the pair can be compared.
-					this.machineTime = DateTime.UtcNow;
-					print(this.internetTime+" from "+url);
-					print(this.machineTime+" Locally");
+			using(var response=(HttpWebResponse)myHttpWebRequest.GetResponse()){
+				if (response.StatusCode == HttpStatusCode.OK) {//相应正常返回200
+					// Only the first OK response is kept; later threads wait for the lock and then see
+					// internetTime already set.
+					lock(this){
+						if(this.internetTime==null){
+							this.internetTime = Rfc822DateTime.Parse (response.Headers.Get ("Date")).ToUniversalTime ();
+							// Local UTC is taken right after the server time so the pair can be compared.
+							this.machineTime = DateTime.UtcNow;
+							print(this.internetTime+" from "+url);
+							print(this.machineTime+" Locally");
+						}
+					}
 				}
 			}
 		}catch{}

@@ -68,7 +68,7 @@ public class TimeDeliveryCoins : MonoBehaviour {
 				SensesController.instance.RequestInternetTime();
 				PopupPanelsController.instance.ShowProgressingPanel(true);
                 repeatCounts = 0;
-                RequestingInternetTime();
+                StartCoroutine(RequestingInternetTime());
                 
 			}, delegate{
 			    return;
@@ -130,17 +130,18 @@ public class TimeDeliveryCoins : MonoBehaviour {
 		}
 	}
     /// <summary>
-    /// Checks up to 20 times back to back with no delay, then reruns OnClick either way. If the
-    /// time still has not arrived, the retry prompt shows again.
+    /// Checks up to 20 times, half a second apart (the requests' 10 s timeout), then reruns OnClick
+    /// either way. If the time still has not arrived, the retry prompt shows again.
     /// </summary>
-    private void RequestingInternetTime()
+    private IEnumerator RequestingInternetTime()
     {
         if (repeatCounts < 20)
         {
             repeatCounts++;
             if (SensesController.instance.internetTime == null)
             {
-                RequestingInternetTime();
+                yield return new WaitForSeconds(0.5f);
+                StartCoroutine(RequestingInternetTime());
             }
             else
             {

@@ -203,6 +203,7 @@ public class UISwitcher : MonoBehaviour
 						mainCamera.SetActive (true);
 				
 						Time.timeScale = 1;
+						GameController.Instance ().isPasule = false;
 						previousPanel = globalAttackPanel;
 				
 						currentGamingPanle.SetActive (true);
@@ -215,6 +216,7 @@ public class UISwitcher : MonoBehaviour
 						mainCamera.SetActive (true);
 				
 						Time.timeScale = 1;
+						GameController.Instance ().isPasule = false;
 						
 						TweenAlpha (pasulePanel.GetComponent<UITweener> (), false);
 						previousPanel = pasulePanel;

@@ -58,7 +58,8 @@ public class UserCoinsLabel : MonoBehaviour {
 	private void resetUserCoinsLabel() {
 		userCoinShoudBe = DocumentObject.instance.document.userCoins;
 		preCoins = Int32.Parse(l.text);
-		shoudStartAnimate = true;
+		// A label already at the total has nothing to count.
+		shoudStartAnimate = preCoins != userCoinShoudBe;
 	}
 
 	private void OnDisable() {

@@ -118,6 +118,17 @@ public class GlobalAttackTests : GameTest
         Assert.Equal(3, Doc.countrySerialNumber);
     }
 
+    // Job 19: the last country's fall moves the serial number past every country; the map still shows
+    [Fact]
+    public void LastCountryFalls()
+    {
+        Start("MapButton", d => { d.countrySerialNumber = 6; d.userCoins = 1000; });
+        Do("click RussiaLabel", "click AttackOK", "table addUserCoins 400", "click VictoryOK", "wait 1", "button BackButton", "button MapButton");
+        Assert.Equal(7, Doc.countrySerialNumber);
+        Assert.True(Country("Russia").dot.activeSelf);
+        Assert.DoesNotContain("Exception", Out);
+    }
+
     // Job 20: fall back asks, shows the defeated panel, and OK leaves attack mode for normal play on a reset table
     [Fact]
     public void FallBack()

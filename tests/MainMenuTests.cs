@@ -46,16 +46,22 @@ public class MainMenuTests : GameTest
         Assert.Equal(coins, Doc.userCoins);
     }
 
-    // Job 6: no internet time → the retry prompt, shown again when the retry finds none
+    // Job 6: no internet time → the retry prompt; the retry waits for the time, and asks again when none comes
     [Fact]
     public void OfflineTaxAsksToRetry()
     {
         Host.reachability = NetworkReachability.NotReachable;
         Start();
-        Do("click TimeDeliveryCoins", "click ConformOK");
+        Do("click TimeDeliveryCoins", "click ConformOK", "wait 9");
+        Assert.Null(Find("ConformPanel(Clone)"));
+        Do("wait 1");
         Assert.Equal(2, Out.Split("+ ConformPanel(Clone) \"You must connect").Length - 1);
-        Do("click ConformCancel");
-        Assert.Equal(100, Doc.userCoins);
+        Host.reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        Do("click ConformOK");
+        Player.AwaitInternetTime();
+        Do("wait 1");
+        Assert.Contains("You need to wait at least", Out);
+        Assert.Equal(2, Out.Split("+ ConformPanel(Clone) \"You must connect").Length - 1);
     }
 
     // Job 6: the first-start hint shows only when coins are due and goes on collecting

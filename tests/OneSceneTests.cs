@@ -96,7 +96,7 @@ public class OneSceneTests : GameTest
         Click(B.PauseButton);
         Assert.Equal(new object[] { 0f, "gameingUIPanel pasulePanel" }, new object[] { Time.timeScale, Showing() });
         Click(B.ResumeButton);
-        Assert.Equal(new object[] { 1f, "gameingUIPanel" }, new object[] { Time.timeScale, Showing() });
+        Assert.Equal(new object[] { 1f, "gameingUIPanel", false }, new object[] { Time.timeScale, Showing(), GameController.Instance().isPasule });
         Click(B.BankButton);
         Assert.Equal(new object[] { 0f, "bankPanel commonPanel" }, new object[] { Time.timeScale, Showing() });
         Click(B.BackButton);
@@ -154,7 +154,9 @@ public class OneSceneTests : GameTest
         Assert.Equal("globalAttackGameUIPanel", Showing());
         Click(B.MapButton);
         Assert.Equal(new object[] { 0f, "globalAttackGameUIPanel globalAttackPanel" }, new object[] { Time.timeScale, Showing() });
-        Click(B.GlobalAttackBackButton, B.FallbackButton);
+        Click(B.GlobalAttackBackButton);
+        Assert.Equal(new object[] { 1f, false }, new object[] { Time.timeScale, GameController.Instance().isPasule });
+        Click(B.FallbackButton);
         Assert.Equal(new object[] { 0f, "globalAttackGameUIPanel conformPanel" }, new object[] { Time.timeScale, Showing() });
         ui.conformPanel.SendMessage("OnConform");
         Host.Run(0.4f);

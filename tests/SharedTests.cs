@@ -49,7 +49,7 @@ public class SharedTests : GameTest
         Assert.Equal(0.8f, cam.GetComponent<UIViewport>().fullSize, 3);
     }
 
-    // Job 30: the gyro tilts the camera, a special coin explodes and sends its effect, the raid coin turns, parachutes lift then go, the pause panel tweens in
+    // Job 30: the gyro tilts the camera, a special coin explodes once and sends its effect (even when re-enabled), the raid coin turns, parachutes lift then go, the pause panel tweens in
     [Fact]
     public void TablePieces()
     {
@@ -67,6 +67,9 @@ public class SharedTests : GameTest
         int shakes = 0;
         float turn = Find("RaidCoin").transform.eulerAngles.z;
         Messenger.AddListener("Shake", () => shakes++);
+        PlayExplosion explosion = Find("ShakeCoin").GetComponent<PlayExplosion>();
+        explosion.enabled = false;
+        explosion.enabled = true;
         Do("tilt 0.3 0.5", "wait 1");
         Assert.True(Find("ShakeCoin").transform.FindChild("Explosion(Clone)") && shakes == 1);
         Assert.InRange(Find("Main Camera").transform.eulerAngles.y, 357.4f, 358f);

@@ -150,8 +150,13 @@ public class TableTests : GameTest
         Do("wait 1");
         Assert.Equal(Vector3.zero, shaker.position);
         Assert.InRange(Max(() => pusher.position.z, 4), -8.1f, -7.9f);
-        Do("broadcast PushFurther");
+        Do("broadcast PushFurther", "broadcast PushFurther");
         Assert.True(Max(() => pusher.position.z, 8) > -5);
+        // The second push runs alone; the yo-yo comes back after it.
+        PushAndShake machine = Find<PushAndShake>();
+        Assert.True(machine.tweener.isComplete && !machine.pushFurtherTweener.isComplete);
+        Do("wait 3");
+        Assert.False(machine.tweener.isComplete);
         Do("broadcast ArmyAttack", "wait 9");
         Assert.Equal(2.7f, border.localPosition.y, 3);
         Do("wait 2");
@@ -194,7 +199,7 @@ public class TableTests : GameTest
         Assert.Equal(3, Pieces(Table.parentSpecialCoinObject));
     }
 
-    // Job 13: collections drop from the level's list, gathered ones are marked, LevelUp widens the list
+    // Job 13: collections drop from the level's list (the last one too; none from an empty one), gathered ones are marked, LevelUp widens the list
     [Fact]
     public void CollectionsDropAndAreGathered()
     {
@@ -202,6 +207,12 @@ public class TableTests : GameTest
         Assert.Equal(6, Table.currentLevelCanDropCollections.Count);
         Do("table DropACollection");
         Assert.Contains(Table.currentLevelCanDropCollections, c => c.name == Table.parentCollectionObject.transform.GetChild(0).name);
+        Table.currentLevelCanDropCollections.RemoveRange(2, 4);
+        for (int i = 0; i < 40; i++) Table.DropACollection();
+        Assert.Contains(Table.parentCollectionObject.GetComponentsInChildren<Transform>(), t => t.name == Table.currentLevelCanDropCollections[1].name);
+        Table.currentLevelCanDropCollections.Clear();
+        Table.DropACollection();
+        Assert.Equal(41, Pieces(Table.parentCollectionObject));
         Do("table GatheredACollection bear");
         Assert.True(Doc.userCollections.bear);
         Assert.Contains("sound: get_collections", Out);
@@ -227,7 +238,7 @@ public class TableTests : GameTest
         Assert.Single(Host.objects.FindAll(o => o.name == "PasulePanel(Clone)"));
     }
 
-    // Job 15: the game's and the menu's coin labels count to the new total
+    // Job 15: the game's and the menu's coin labels count to the new total, and stay there when told to recount
     [Fact]
     public void CoinCountersCountUp()
     {
@@ -236,6 +247,9 @@ public class TableTests : GameTest
         Host.Run(0.1f);
         Assert.InRange(int.Parse(Text("UserCoins")), 101, 599);
         Host.Run(1);
+        Assert.Equal("600", Text("UserCoins"));
+        Messenger.Broadcast("resetUserCoinsLabel");
+        Host.Frame();
         Assert.Equal("600", Text("UserCoins"));
         Do("button PlayButton");
         Table.addUserCoins(400);
