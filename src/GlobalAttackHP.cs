@@ -38,7 +38,7 @@ public class GlobalAttackHP : MonoBehaviour
     {
         if (DocumentObject.instance.document.isInGlobalAttackMode)
         {
-            sliderValue = (float)DocumentObject.instance.document.country.hpLeft / (float)DocumentObject.instance.document.country.hpTotal;
+            sliderValue = (float)DocumentObject.instance.document.country.hpLeft / DocumentObject.instance.document.country.hpTotal;
             this.label.text = DocumentObject.instance.document.country.hpLeft + "/" + DocumentObject.instance.document.country.hpTotal;
         }
        

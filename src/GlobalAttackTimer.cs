@@ -20,7 +20,7 @@ public class GlobalAttackTimer : MonoBehaviour {
         if (DocumentObject.instance.document.isInGlobalAttackMode)
         {
             // timeLeft and timeTotal are minutes, e.g. 30 of 120 starts the bar at 0.25.
-            sliderValue = (float)DocumentObject.instance.document.country.timeLeft / DocumentObject.instance.document.country.timeTotal;
+            sliderValue = DocumentObject.instance.document.country.timeLeft / DocumentObject.instance.document.country.timeTotal;
             this.label.text = FormatTime(DocumentObject.instance.document.country.timeLeft);
             StartCoroutine("Timer");
         }
@@ -47,7 +47,7 @@ public class GlobalAttackTimer : MonoBehaviour {
                 Messenger.Broadcast<string>("ShowAlertPanle","You'v been out of time, your award will be decreased!");
                 break;
             }
-            sliderValue = (float)DocumentObject.instance.document.country.timeLeft / DocumentObject.instance.document.country.timeTotal;
+            sliderValue = DocumentObject.instance.document.country.timeLeft / DocumentObject.instance.document.country.timeTotal;
             this.label.text = FormatTime(DocumentObject.instance.document.country.timeLeft);
         }
 
@@ -74,12 +74,12 @@ public class GlobalAttackTimer : MonoBehaviour {
         if (minutes > 60)
         {
 
-            int hours = (int)minutes / (int)60;
-            int mins = (int)minutes % (int)60;
+            int hours = (int)minutes / 60;
+            int mins = (int)minutes % 60;
             if (hours > 24)
             {
-                int day = (int)hours / (int)24;
-                hours = (int)hours % (int)24;
+                int day = hours / 24;
+                hours = hours % 24;
                 timeBuilder.Append(day + "d");
             }
             timeBuilder.Append(hours + "h") .Append(mins + "m");

@@ -55,12 +55,12 @@ public class LoadIAPs : MonoBehaviour, Store.Listener
             foreach (SKProduct p in products)
             {
                 GameObject go;
-                if (p.ProductIdentifier.Equals("dralalia0004.iap.001".Trim()))
+                if (p.ProductIdentifier.Equals("dralalia0004.iap.001"))
                 {
                     go = removeAds;
                     go.SetActive(true);
                 }
-                else if (p.ProductIdentifier.Equals("dralalia0004.iap.002".Trim()))
+                else if (p.ProductIdentifier.Equals("dralalia0004.iap.002"))
                 {
                     go = doubleCoins;
                     go.SetActive(true);
