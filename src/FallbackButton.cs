@@ -10,11 +10,11 @@ public class FallbackButton : MonoBehaviour {
         }
         // Reparent first; the local position, rotation and scale copied below are then applied
         // relative to the UI root.
-        GameObject temp = (GameObject)GameObject.Instantiate(defeatedPanel);
-        temp.transform.parent = UIRoot.list[0].transform;
-        temp.transform.localPosition = defeatedPanel.transform.localPosition;
-        temp.transform.localRotation = defeatedPanel.transform.localRotation;
-        temp.transform.localScale    = defeatedPanel.transform.localScale;
-        temp.SetActive(true);
+        GameObject showedDefeatedPanel = (GameObject)GameObject.Instantiate(defeatedPanel);
+        showedDefeatedPanel.transform.parent = UIRoot.list[0].transform;
+        showedDefeatedPanel.transform.localPosition = defeatedPanel.transform.localPosition;
+        showedDefeatedPanel.transform.localRotation = defeatedPanel.transform.localRotation;
+        showedDefeatedPanel.transform.localScale    = defeatedPanel.transform.localScale;
+        showedDefeatedPanel.SetActive(true);
     }
 }

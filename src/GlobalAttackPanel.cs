@@ -66,10 +66,10 @@ public class GlobalAttackPanel : MonoBehaviour {
         defeatedCountry = DocumentObject.instance.document.country;
         // Keeps its own reference because the document's country is cleared further down, before
         // AfterPanelShows reads it.
-        GlobalAttack grepe = gaList.Find(o => o.country.countryName == defeatedCountry.countryName);
+        GlobalAttack defeatedAttack = gaList.Find(o => o.country.countryName == defeatedCountry.countryName);
         // An inactive dot means this is the first defeat, so the name is appended only once,
         // ';'-terminated.
-        if (! grepe.dot.activeInHierarchy )
+        if (! defeatedAttack.dot.activeInHierarchy )
         {
             DocumentObject.instance.document.defeatedCountries = DocumentObject.instance.document.defeatedCountries + defeatedCountry.countryName + ";";
         }
@@ -110,9 +110,9 @@ public class GlobalAttackPanel : MonoBehaviour {
     void AfterPanelShows(){
         AudioController.instance.PlaySoundEffect("mapCountryAnimateEffect");
         // Looks up the child named after the country. A missing child is skipped.
-        Transform temp = countries.transform.FindChild(defeatedCountry.countryName);
-        if (temp != null) {
-            temp.GetComponent<GlobalAttack>().DotAnimaction();
+        Transform countryTransform = countries.transform.FindChild(defeatedCountry.countryName);
+        if (countryTransform != null) {
+            countryTransform.GetComponent<GlobalAttack>().DotAnimaction();
         }
     }
 }

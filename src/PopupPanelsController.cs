@@ -78,9 +78,9 @@ public class PopupPanelsController : MonoBehaviour
             return;
         }
         // Every panel attaches to UIRoot.list[0], so at least one UIRoot must exist.
-        Transform t1 = UIRoot.list[0].transform;
+        Transform root = UIRoot.list[0].transform;
 
-        GameObject obj = InstantiatePrefab(alertPanel, t1);
+        GameObject obj = InstantiatePrefab(alertPanel, root);
         obj.SetActive(true);
         obj.GetComponent<AlertPanel>().onOKClicked = callback;
         obj.GetComponentInChildren<UILabel>().text = msg;
@@ -92,9 +92,9 @@ public class PopupPanelsController : MonoBehaviour
         {
             return;
         }
-        Transform t1 = UIRoot.list[0].transform;
+        Transform root = UIRoot.list[0].transform;
 
-        GameObject obj = InstantiatePrefab(messagePanel, t1);
+        GameObject obj = InstantiatePrefab(messagePanel, root);
         obj.SetActive(true);
         // Message and tax panels reuse the AlertPanel component for their OK callback.
         obj.GetComponent<AlertPanel>().onOKClicked = callback;
@@ -107,9 +107,9 @@ public class PopupPanelsController : MonoBehaviour
         {
             return;
         }
-        Transform t1 = UIRoot.list[0].transform;
+        Transform root = UIRoot.list[0].transform;
 
-        GameObject obj = InstantiatePrefab(getTaxPanel, t1);
+        GameObject obj = InstantiatePrefab(getTaxPanel, root);
         obj.SetActive(true);
         obj.GetComponent<AlertPanel>().onOKClicked = callback;
         obj.GetComponentInChildren<UILabel>().text = msg;
@@ -134,17 +134,17 @@ public class PopupPanelsController : MonoBehaviour
     /// </summary>
     public void ShowGlobalAttackResultPanel()
     {
-        Transform t1 = UIRoot.list[0].transform;
+        Transform root = UIRoot.list[0].transform;
 
-        GameObject obj = InstantiatePrefab(globalAttackVictoryPanel, t1);
+        GameObject obj = InstantiatePrefab(globalAttackVictoryPanel, root);
         obj.SetActive(true);
     }
 
     public void ShowConformPanel(string msg, Callback onConform, Callback onCancel)
     {
-        Transform t1 = UIRoot.list[0].transform;
+        Transform root = UIRoot.list[0].transform;
 
-        GameObject obj = InstantiatePrefab(conformPanel, t1);
+        GameObject obj = InstantiatePrefab(conformPanel, root);
         obj.SetActive(true);
         obj.GetComponent<ConformPanel>().SetData(msg, onConform, onCancel);
     }
@@ -157,8 +157,8 @@ public class PopupPanelsController : MonoBehaviour
     {
         if (progress == null && show)
         {
-            Transform t1 = UIRoot.list[0].transform;
-            progress = InstantiatePrefab(progressingPanel, t1);
+            Transform root = UIRoot.list[0].transform;
+            progress = InstantiatePrefab(progressingPanel, root);
         }
 
         if (progress != null)
@@ -179,17 +179,17 @@ public class PopupPanelsController : MonoBehaviour
 
     public void ShowBattlefieldReportPanel()
     {
-        Transform t1 = UIRoot.list[0].transform;
+        Transform root = UIRoot.list[0].transform;
 
-        GameObject obj = InstantiatePrefab(battlefieldReportPanel, t1);
+        GameObject obj = InstantiatePrefab(battlefieldReportPanel, root);
         obj.SetActive(true);
     }
 
     public void ShowGlobalAttackDefeatedPanel()
     {
-        Transform t1 = UIRoot.list[0].transform;
+        Transform root = UIRoot.list[0].transform;
 
-        GameObject obj = InstantiatePrefab(globalAttackDefeatedPanel, t1);
+        GameObject obj = InstantiatePrefab(globalAttackDefeatedPanel, root);
         obj.SetActive(true);
     }
 
@@ -199,9 +199,9 @@ public class PopupPanelsController : MonoBehaviour
         {
             return;
         }
-        Transform t1 = UIRoot.list[0].transform;
+        Transform root = UIRoot.list[0].transform;
 
-        GameObject obj = InstantiatePrefab(notEnoughCoinsPanel, t1);
+        GameObject obj = InstantiatePrefab(notEnoughCoinsPanel, root);
         obj.SetActive(true);
         // A null message keeps the prefab's own label text.
         if (msg != null)

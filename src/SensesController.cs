@@ -30,8 +30,8 @@ public class SensesController : MonoBehaviour {
 			}
 			if(s_Instance==null)
 			{
-				GameObject SensesConters=new GameObject("SensesController");
-				s_Instance=SensesConters.AddComponent(typeof(SensesController)) as SensesController;
+				GameObject obj=new GameObject("SensesController");
+				s_Instance=obj.AddComponent(typeof(SensesController)) as SensesController;
 				Debug.Log("Could not locate an SceneManager object. SceneManager was Generated Automaticly.");
 			}
 			return s_Instance;
