@@ -5,7 +5,7 @@ public class CollectionsTests : GameTest
 {
     static LevelCollectionsHelper Row(int level) { return Find("Level " + level.ToString("D2")).GetComponent<LevelCollectionsHelper>(); }
 
-    // Job 26: one row per level, locked above the user's level, gathered items enabled; a click shows the model and its bonus
+    // One row per level, locked above the user's level, gathered items enabled; a click shows the model and its bonus
     [Fact]
     public void CollectionsScreen()
     {
@@ -21,7 +21,7 @@ public class CollectionsTests : GameTest
         Assert.Equal("Base amount of War Tax : -2 sec", Text("Bonus"));
     }
 
-    // Job 29: the panel's clip follows the screen's width and height; the scroll bar is widened per level
+    // The panel's clip follows the screen's width and height; the scroll bar is widened per level
     [Fact]
     public void PanelFollowsTheScreen()
     {

@@ -16,7 +16,7 @@ public class GlobalAttackTests : GameTest
 
     static bool Focused(string country) { return Vector3.Distance(Find(country).transform.position, Find("DragAbleCamera").transform.position) < 1; }
 
-    // Job 16: unlocked countries shown, defeated ones dotted, the camera on the current one; attack mode: the attacked one and the buttons
+    // Unlocked countries shown, defeated ones dotted, the camera on the current one; attack mode: the attacked one and the buttons
     [Fact]
     public void MapShowsTheCountries()
     {
@@ -33,7 +33,7 @@ public class GlobalAttackTests : GameTest
         Assert.NotNull(Find("FallbackButton"));
     }
 
-    // Job 17: a country's confirm panel; OK enters attack mode and the attack scene
+    // A country's confirm panel; OK enters attack mode and the attack scene
     [Fact]
     public void AttackACountry()
     {
@@ -46,7 +46,7 @@ public class GlobalAttackTests : GameTest
         Assert.Equal("Iceland", Doc.country.countryName);
     }
 
-    // Job 17: OK without the entry coins; on the country under attack back to its game; on another the switch question
+    // OK without the entry coins; on the country under attack back to its game; on another the switch question
     [Fact]
     public void AttackOKBranches()
     {
@@ -65,7 +65,7 @@ public class GlobalAttackTests : GameTest
         Assert.Equal(60, Doc.country.hpLeft);
     }
 
-    // Job 18: coins won lower the HP (an EXP each 20), the timer counts down, the spent time up, the report shows them
+    // Coins won lower the HP (an EXP each 20), the timer counts down, the spent time up, the report shows them
     [Fact]
     public void AttackPlay()
     {
@@ -81,7 +81,7 @@ public class GlobalAttackTests : GameTest
         Assert.Contains("+ BattlefieldReportPanel(Clone) \"Battlefield report\" \"3s\" \"1\" \"40\" \"150 EXP\"", Out);
     }
 
-    // Job 18, 19: a timeout brings the alert and a quarter of the EXP; a win with time left the full EXP
+    // A timeout brings the alert and a quarter of the EXP; a win with time left the full EXP
     [Theory]
     [InlineData(125, "[FF0000]30 EXP", 31)]
     [InlineData(70, "120 EXP", 121)]
@@ -96,7 +96,7 @@ public class GlobalAttackTests : GameTest
         Assert.Equal(awarded, DocumentObject.ExpsPerLevel * (Doc.userLevel - 1) + Doc.experience);
     }
 
-    // Job 19: HP 0 stops time under the victory panel; OK → map: EXP, the country dotted and recorded once, the next unlocked, the table reset
+    // HP 0 stops time under the victory panel; OK → map: EXP, the country dotted and recorded once, the next unlocked, the table reset
     [Fact]
     public void VictoryConquersTheCountry()
     {
@@ -118,7 +118,7 @@ public class GlobalAttackTests : GameTest
         Assert.Equal(3, Doc.countrySerialNumber);
     }
 
-    // Job 19: the last country's fall moves the serial number past every country; the map still shows
+    // The last country's fall moves the serial number past every country; the map still shows
     [Fact]
     public void LastCountryFalls()
     {
@@ -129,7 +129,7 @@ public class GlobalAttackTests : GameTest
         Assert.DoesNotContain("Exception", Out);
     }
 
-    // Job 20: fall back asks, shows the defeated panel, and OK leaves attack mode for normal play on a reset table
+    // Fall back asks, shows the defeated panel, and OK leaves attack mode for normal play on a reset table
     [Fact]
     public void FallBack()
     {
@@ -146,7 +146,7 @@ public class GlobalAttackTests : GameTest
         Assert.Equal(0, GameController.instance.parentCoinObject.transform.childCount);
     }
 
-    // Job 21: AwardExps raises the level per 100 and broadcasts LevelUp; at and past the top (levelCollections.Count) the level stays
+    // AwardExps raises the level per 100 and broadcasts LevelUp; at and past the top (levelCollections.Count) the level stays
     [Theory]
     [InlineData(1, 99, 1, 99)]
     [InlineData(1, 250, 3, 50)]

@@ -5,7 +5,7 @@ public class MainMenuTests : GameTest
 {
     static void Due(Document d, int seconds) { d.lastExitTime = SensesController.instance.internetTime.Value.AddSeconds(-seconds).ToFileTimeUtc().ToString(); }
 
-    // Job 5: checking the boxes mutes and is saved; the boxes show the stored flags; nothing sounds while muted
+    // Checking the boxes mutes and is saved; the boxes show the stored flags; nothing sounds while muted
     [Fact]
     public void MuteSwitchesAreSavedAndShown()
     {
@@ -21,7 +21,7 @@ public class MainMenuTests : GameTest
         Assert.DoesNotContain("sound:", Out.Substring(mark));
     }
 
-    // Job 6: coins due → "Collect N coins!" → OK adds them and restarts the clock
+    // Coins due → "Collect N coins!" → OK adds them and restarts the clock
     [Fact]
     public void CollectTheTimeTax()
     {
@@ -33,7 +33,7 @@ public class MainMenuTests : GameTest
         Assert.Contains("You need to wait at least", Out);
     }
 
-    // Job 6: 5 coins per whole CoinTime, at most CoinCapacity, else the wait alert with the time left
+    // 5 coins per whole CoinTime, at most CoinCapacity, else the wait alert with the time left
     [Theory]
     [InlineData(630, 5, "Collect 60 coins!", "TaxOK", 160)]
     [InlineData(6000, 0, "Collect 100 coins!", "TaxOK", 200)]
@@ -46,7 +46,7 @@ public class MainMenuTests : GameTest
         Assert.Equal(coins, Doc.userCoins);
     }
 
-    // Job 6: no internet time → the retry prompt; the retry waits for the time, and asks again when none comes
+    // No internet time → the retry prompt; the retry waits for the time, and asks again when none comes
     [Fact]
     public void OfflineTaxAsksToRetry()
     {
@@ -64,7 +64,7 @@ public class MainMenuTests : GameTest
         Assert.Equal(2, Out.Split("+ ConformPanel(Clone) \"You must connect").Length - 1);
     }
 
-    // Job 6: the first-start hint shows only when coins are due and goes on collecting
+    // The first-start hint shows only when coins are due and goes on collecting
     [Fact]
     public void FirstStartHint()
     {
@@ -78,7 +78,7 @@ public class MainMenuTests : GameTest
         Assert.Null(Find("TapHereHint(Clone)"));
     }
 
-    // Job 7: ChartBoost on start only with ads on and online
+    // ChartBoost on start only with ads on and online
     [Theory]
     [InlineData(true, true, true)]
     [InlineData(false, true, false)]
@@ -92,7 +92,7 @@ public class MainMenuTests : GameTest
         Assert.Equal(shown, Out.Contains("[ChartBoost] interstitial shown"));
     }
 
-    // Job 7: the TapForTap wall and the help panel
+    // The TapForTap wall and the help panel
     [Fact]
     public void AppWallAndHelp()
     {
@@ -102,7 +102,7 @@ public class MainMenuTests : GameTest
         Assert.NotNull(Find("HelpPanel(Clone)"));
     }
 
-    // Job 28: OK callbacks run and the panels go; confirm runs OK or Cancel; the progress panel is reused
+    // OK callbacks run and the panels go; confirm runs OK or Cancel; the progress panel is reused
     [Fact]
     public void Popups()
     {

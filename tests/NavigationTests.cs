@@ -5,7 +5,7 @@ using Xunit;
 
 public class NavigationTests : GameTest
 {
-    // Job 1: Boot → Coin → MainMenu, the internet time arrives, LoadCoinSense's bar follows its load
+    // Boot → Coin → MainMenu, the internet time arrives, LoadCoinSense's bar follows its load
     [Fact]
     public void BootReachesMainMenuAndTheBarFollowsTheLoad()
     {
@@ -24,7 +24,7 @@ public class NavigationTests : GameTest
         Assert.Equal("Coin", Application.loadedLevelName);
     }
 
-    // Job 2: Play opens the mode's game; Back from a screen opened in play goes through PlayButton, so the mode decides
+    // Play opens the mode's game; Back from a screen opened in play goes through PlayButton, so the mode decides
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
@@ -40,7 +40,7 @@ public class NavigationTests : GameTest
         Assert.Equal(games[attack ? 0 : 1], Application.loadedLevelName);
     }
 
-    // Job 2: Store, Collections, Map and Bank open their scenes; Back pops them in order
+    // Store, Collections, Map and Bank open their scenes; Back pops them in order
     [Fact]
     public void BackPopsTheStackInOrder()
     {
@@ -54,7 +54,7 @@ public class NavigationTests : GameTest
         }
     }
 
-    // Job 2: Menu saves the table before leaving; Play restores it
+    // Menu saves the table before leaving; Play restores it
     [Fact]
     public void MenuSavesTheTable()
     {
@@ -66,7 +66,7 @@ public class NavigationTests : GameTest
         Assert.Equal(1, Find("Coins").transform.childCount);
     }
 
-    // Job 3: MoreGames and Facebook open their URLs, GameCenter shows the leaderboards
+    // MoreGames and Facebook open their URLs, GameCenter shows the leaderboards
     [Fact]
     public void OutsideLinks()
     {
@@ -77,7 +77,7 @@ public class NavigationTests : GameTest
         Assert.Contains("[GameCenter] all leaderboards shown", Out);
     }
 
-    // Job 4: back asks to quit; Cancel lets it ask again; OK quits
+    // Back asks to quit; Cancel lets it ask again; OK quits
     [Fact]
     public void BackAsksToQuit()
     {
@@ -89,7 +89,7 @@ public class NavigationTests : GameTest
         Assert.True(Host.quitRequested);
     }
 
-    // Job 4: the exit ad is requested only with ads on
+    // The exit ad is requested only with ads on
     [Theory]
     [InlineData(true)]
     [InlineData(false)]

@@ -84,7 +84,7 @@ public class OneSceneTests : GameTest
     // The active panels.
     string Showing() { return string.Join(" ", Array.FindAll(panels, f => { GameObject go = (GameObject)typeof(UISwitcher).GetField(f).GetValue(ui); return go && go.activeSelf; })); }
 
-    // Job 31: Play, Pause, Resume, Bank/Store/Collections and Back (to the game or the pause), Menu; a second click within 0.3 s is ignored
+    // Play, Pause, Resume, Bank/Store/Collections and Back (to the game or the pause), Menu; a second click within 0.3 s is ignored
     [Fact]
     public void SwitchesScreens()
     {
@@ -115,7 +115,7 @@ public class OneSceneTests : GameTest
         Assert.Equal(new[] { ui.mainPanel }, ui.backQueue);
     }
 
-    // Job 31: the alert (plain, attack, with callback), confirm, progress, collection-detail, attack-confirm, result and report panels
+    // The alert (plain, attack, with callback), confirm, progress, collection-detail, attack-confirm, result and report panels
     [Fact]
     public void ShowsPanels()
     {
@@ -145,7 +145,7 @@ public class OneSceneTests : GameTest
         Assert.False(ui.processingPanel.activeSelf);
     }
 
-    // Job 31: the attack gaming panel in attack mode; Map and back; the abort's confirm switches to the normal panel; a defeat shows the map
+    // The attack gaming panel in attack mode; Map and back; the abort's confirm switches to the normal panel; a defeat shows the map
     [Fact]
     public void AttackModeAndDefeat()
     {

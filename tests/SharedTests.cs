@@ -11,7 +11,7 @@ public class SharedTests : GameTest
         d.country = new GlobalAttackModel { countryName = "Iceland", hpTotal = 30, hpLeft = 30, timeTotal = 2000, timeLeft = minutes };
     }
 
-    // Job 27: seconds as text, zero parts dropped
+    // Seconds as text, zero parts dropped
     [Theory]
     [InlineData(59, "59s")]
     [InlineData(60, "1m")]
@@ -23,7 +23,7 @@ public class SharedTests : GameTest
         Assert.Equal(text, GlobalAttackTimerLabel.FormatTime(seconds));
     }
 
-    // Job 27: the attack timer's minutes as text on its label
+    // The attack timer's minutes as text on its label
     [Theory]
     [InlineData(1530f, "1d1h30m")]
     [InlineData(1470f, "24h30m")]
@@ -36,7 +36,7 @@ public class SharedTests : GameTest
         Assert.Equal(text, Text("TimerLabel"));
     }
 
-    // Job 29: the map camera moves smoothly to the country; a pinch zooms it, a step out of 0.3..1.5 is dropped
+    // The map camera moves smoothly to the country; a pinch zooms it, a step out of 0.3..1.5 is dropped
     [Fact]
     public void MapCamera()
     {
@@ -49,7 +49,7 @@ public class SharedTests : GameTest
         Assert.Equal(0.8f, cam.GetComponent<UIViewport>().fullSize, 3);
     }
 
-    // Job 30: the gyro tilts the camera, a special coin explodes once and sends its effect (even when re-enabled), the raid coin turns, parachutes lift then go, the pause panel tweens in
+    // The gyro tilts the camera, a special coin explodes once and sends its effect (even when re-enabled), the raid coin turns, parachutes lift then go, the pause panel tweens in
     [Fact]
     public void TablePieces()
     {
@@ -82,7 +82,7 @@ public class SharedTests : GameTest
         Assert.True(Find("PasulePanel(Clone)").GetComponent<TweenAlpha>().tweenFactor > 0);
     }
 
-    // Job 30: the first-start hint blinks then goes, iOS objects hide, the attack model shows in attack mode, the defeat text is one of its texts
+    // The first-start hint blinks then goes, iOS objects hide, the attack model shows in attack mode, the defeat text is one of its texts
     [Fact]
     public void PiecesAroundTheTable()
     {

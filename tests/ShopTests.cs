@@ -14,7 +14,7 @@ public class ShopTests : GameTest
         Store.Get().PayForTest("dralalia0004.iap." + sku);
     }
 
-    // Job 22: products become buttons; unpaid closes the progress panel; a paid pack goes through Consume, OK adds its coins
+    // Products become buttons; unpaid closes the progress panel; a paid pack goes through Consume, OK adds its coins
     [Fact]
     public void BankSellsCoinPacks()
     {
@@ -32,7 +32,7 @@ public class ShopTests : GameTest
         Assert.Equal(2600, Document.Load().userCoins);
     }
 
-    // Job 22: Remove Ads and Double Coins skip Consume; OK turns ads off or doubles coins, saved
+    // Remove Ads and Double Coins skip Consume; OK turns ads off or doubles coins, saved
     [Theory]
     [InlineData("RemoveAds", "001")]
     [InlineData("DoubleCoins", "002")]
@@ -48,7 +48,7 @@ public class ShopTests : GameTest
         Assert.Equal(new[] { sku == "001", sku == "002" }, new[] { !saved.ad, saved.doubleCoins });
     }
 
-    // Job 23: restored ids give one joined message; OK applies both rewards, saved
+    // Restored ids give one joined message; OK applies both rewards, saved
     [Fact]
     public void RestoreJoinsTheMessage()
     {
@@ -68,7 +68,7 @@ public class ShopTests : GameTest
         Assert.Equal(new[] { false, true }, new[] { Document.Load().ad, Document.Load().doubleCoins });
     }
 
-    // Job 24: the exit ad only on leaving without a purchase while ads are on
+    // The exit ad only on leaving without a purchase while ads are on
     [Theory]
     [InlineData(true, false, true)]
     [InlineData(true, true, false)]
@@ -82,7 +82,7 @@ public class ShopTests : GameTest
         Assert.Equal(shown, Out.Contains(Exit));
     }
 
-    // Job 25: the price is paid, the level rises and is saved, the values recompute; short of coins → the panel
+    // The price is paid, the level rises and is saved, the values recompute; short of coins → the panel
     [Fact]
     public void UpgradeASkill()
     {
@@ -95,7 +95,7 @@ public class ShopTests : GameTest
         Assert.Equal(new[] { 70, 1 }, new[] { Doc.userCoins, Doc.skills.ArmyAttack });
     }
 
-    // Job 25: the price of the current level; level 10 hides the price and the button
+    // The price of the current level; level 10 hides the price and the button
     [Theory]
     [InlineData(0, "20")]
     [InlineData(9, "2000")]

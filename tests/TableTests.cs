@@ -30,7 +30,7 @@ public class TableTests : GameTest
         return max;
     }
 
-    // Job 8: the table is saved on leaving for another screen, Menu and pause, and restored on entering
+    // The table is saved on leaving for another screen, Menu and pause, and restored on entering
     [Fact]
     public void TableIsSavedAndRestored()
     {
@@ -46,7 +46,7 @@ public class TableTests : GameTest
         Assert.Equal(5, CoinDB.Instance.LoadCoinsTransform().Count);
     }
 
-    // Job 8: pieces below y -5 are dropped on load; special coins by their prefab, collections of the level's list only
+    // Pieces below y -5 are dropped on load; special coins by their prefab, collections of the level's list only
     [Fact]
     public void LoadDropsFallenAndUnknownPieces()
     {
@@ -62,7 +62,7 @@ public class TableTests : GameTest
         Assert.Equal(1, Pieces(Table.parentCollectionObject));
     }
 
-    // Job 9: a tap spends a coin and one of the five drop slots; the slots refill over time
+    // A tap spends a coin and one of the five drop slots; the slots refill over time
     [Fact]
     public void TapSpendsACoinAndASlot()
     {
@@ -74,7 +74,7 @@ public class TableTests : GameTest
         Assert.Equal(94, Doc.userCoins);
     }
 
-    // Job 9: no coins shows the not-enough panel; a paused table takes no taps
+    // No coins shows the not-enough panel; a paused table takes no taps
     [Fact]
     public void TapWithoutCoinsOrWhilePausedDropsNothing()
     {
@@ -87,7 +87,7 @@ public class TableTests : GameTest
         Assert.Equal(0, Pieces(Table.parentCoinObject));
     }
 
-    // Job 9, 12: the horn's free coins with its bar, for hornFreeCoinTime seconds
+    // The horn's free coins with its bar, for hornFreeCoinTime seconds
     [Fact]
     public void HornGivesFreeCoinsWithItsBar()
     {
@@ -102,7 +102,7 @@ public class TableTests : GameTest
         Assert.Equal(99, Doc.userCoins);
     }
 
-    // Job 10: coins won are added; the tutorial count brings the map button and its arrow; the raid count drops the raid coin
+    // Coins won are added; the tutorial count brings the map button and its arrow; the raid count drops the raid coin
     [Fact]
     public void CoinsWonCountForTutorialAndRaid()
     {
@@ -119,7 +119,7 @@ public class TableTests : GameTest
         Assert.True(Doc.isRaidCoinNeedToDrop);
     }
 
-    // Job 11: the fourth quick win picks a special coin by a number or a Document method's percentage, in the drop area
+    // The fourth quick win picks a special coin by a number or a Document method's percentage, in the drop area
     [Theory]
     [InlineData("200", "0", "ShakeCoin")]
     [InlineData("0", "Tireless", "PushFurtherCoin")]
@@ -139,7 +139,7 @@ public class TableTests : GameTest
         Assert.Equal(1, Pieces(Table.parentSpecialCoinObject));
     }
 
-    // Job 12: Shake (queued), PushFurther and ArmyAttack move the shaker, pusher and border
+    // Shake (queued), PushFurther and ArmyAttack move the shaker, pusher and border
     [Fact]
     public void EffectsMoveTheMachine()
     {
@@ -163,7 +163,7 @@ public class TableTests : GameTest
         Assert.Equal(0, border.localPosition.y, 3);
     }
 
-    // Job 12: Airborne drops AirborneCoinNum coins whose parachutes lift them for a while
+    // Airborne drops AirborneCoinNum coins whose parachutes lift them for a while
     [Fact]
     public void AirborneDropsCoinsWithParachutes()
     {
@@ -180,7 +180,7 @@ public class TableTests : GameTest
         Assert.Equal(12, Pieces(Table.parentCoinObject));
     }
 
-    // Job 12: the raid plays its music, drops special coins every raidSpecialCoinTime, ends after RaidTime and sets the next target
+    // The raid plays its music, drops special coins every raidSpecialCoinTime, ends after RaidTime and sets the next target
     [Fact]
     public void RaidDropsSpecialCoinsUntilItEnds()
     {
@@ -199,7 +199,7 @@ public class TableTests : GameTest
         Assert.Equal(3, Pieces(Table.parentSpecialCoinObject));
     }
 
-    // Job 13: collections drop from the level's list (the last one too; none from an empty one), gathered ones are marked, LevelUp widens the list
+    // Collections drop from the level's list (the last one too; none from an empty one), gathered ones are marked, LevelUp widens the list
     [Fact]
     public void CollectionsDropAndAreGathered()
     {
@@ -220,7 +220,7 @@ public class TableTests : GameTest
         Assert.Equal(18, Table.currentLevelCanDropCollections.Count);
     }
 
-    // Job 14: the pause button or the app's pause freezes time under the pause panel and ad, once; Resume runs it again
+    // The pause button or the app's pause freezes time under the pause panel and ad, once; Resume runs it again
     [Fact]
     public void PauseAndResume()
     {
@@ -238,7 +238,7 @@ public class TableTests : GameTest
         Assert.Single(Host.objects.FindAll(o => o.name == "PasulePanel(Clone)"));
     }
 
-    // Job 15: the game's and the menu's coin labels count to the new total, and stay there when told to recount
+    // The game's and the menu's coin labels count to the new total, and stay there when told to recount
     [Fact]
     public void CoinCountersCountUp()
     {
