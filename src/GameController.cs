@@ -201,7 +201,7 @@ public class GameController : MonoBehaviour
     {
         if (Time.frameCount % 3 == 0)
         {
-            if (currentUseAbleDropCoins < 5)
+            if (currentUseAbleDropCoins < numOfDropCoins)
             {
                 float percentPerTime = 1f / timeOfGenerateACoin;
                 float currentPass = Time.realtimeSinceStartup - lastRealTIme;
